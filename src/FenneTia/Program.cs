@@ -67,7 +67,6 @@ static class Program
             o.Debug = SystemTools.IsDebugMode();
             o.AutoSessionTracking = true;
             o.IsGlobalModeEnabled = true;
-            o.EnableTracing = true;
             o.TracesSampleRate = SystemTools.IsDebugMode() ? 1.0 : 0.1;
             o.Environment = SystemTools.IsDebugMode() ? "debug" : "production";
             o.Release = "lanrovel-win-agent@" + Application.ProductVersion;

@@ -43,3 +43,13 @@ namespace FenneTia.Agent.Transport.DTO.Enums
     }
 
 }
+
+namespace FenneTia.Agent.Transport.DTO.Enums
+{
+    public enum AgentMessageType : byte
+    {
+        Register = 1,
+        Response = 2,
+        HealthCheck = 3
+    }
+}

@@ -44,3 +44,13 @@ namespace FenneTia.Agent.Transport.DTO.Enums
         }
     }
 }
+
+namespace FenneTia.Agent.Transport.DTO.Enums
+{
+    public enum ServerMessageType : byte
+    {
+        Execute = 1,
+        Management = 2,
+        HealthCheckResponse = 3
+    }
+}

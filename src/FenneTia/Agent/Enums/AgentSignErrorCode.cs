@@ -1,0 +1,10 @@
+namespace FenneTia.Agent.Transport.DTO.Enums
+{
+    public enum AgentSignErrorCode
+    {
+        BadRequest,
+        CertificateNotFound,
+        MoreThanOneCertificate,
+        UnknownError
+    }
+}

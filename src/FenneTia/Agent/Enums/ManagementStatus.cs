@@ -1,0 +1,10 @@
+namespace FenneTia.Agent.Transport.DTO.Enums
+{
+    public enum ManagementStatus
+    {
+        RegisterTokenNotValid,
+        RegisterAlreadyConnected,
+        RegisterComplete,
+        RegisterServerError
+    }
+}

@@ -1,0 +1,11 @@
+namespace FenneTia.Agent.Infrastructure
+{
+    public enum WebSocketStatus
+    {
+        Connecting,
+        Connected,
+        Authenticated,
+        NotAuthenticated,
+        Disconnected
+    }
+}

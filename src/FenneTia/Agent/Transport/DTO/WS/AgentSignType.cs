@@ -1,0 +1,8 @@
+namespace FenneTia.Agent.Transport.DTO.WS
+{
+    public enum AgentSignType
+    {
+        ATTACHED,
+        DETACHED
+    }
+}
