@@ -38,7 +38,7 @@ namespace FenneTia.Agent.Infrastructure
 
         public async Task TryReconnect()
         {
-            if (_state == WebSocketStatus.Disconnected) return;
+            if (_state == WebSocketStatus.Connecting) return;
             ErrorMessageChanged?.Invoke(this, "");
 
             SentrySdk.AddBreadcrumb("Trying to reconnect...", "WS");
