@@ -45,9 +45,10 @@ namespace FenneTia.Tests
 
         public void Execute(object command)
         {
-            var message = new byte[] { 1 }.Concat(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(command))).ToArray();
-            _server.WebSocketServices[Path].Sessions.SendTo(message, _agentSession);
+            _server.WebSocketServices[Path].Sessions.SendTo(Message(1, JsonConvert.SerializeObject(command)), _agentSession);
         }
+
+        private static byte[] Message(byte type, string json) => new[] { type }.Concat(Encoding.UTF8.GetBytes(json)).ToArray();
 
         public void Dispose() => _server.Stop();
 
@@ -64,7 +65,7 @@ namespace FenneTia.Tests
                 {
                     var valid = (string)body["agentKey"] == AgentKey;
                     if (valid) _peer._agentSession = ID;
-                    Send(new byte[] { 2 }.Concat(Encoding.UTF8.GetBytes(valid ? "{\"status\":\"RegisterComplete\"}" : "{\"status\":\"RegisterTokenNotValid\"}")).ToArray());
+                    Send(Message(2, valid ? "{\"status\":\"RegisterComplete\"}" : "{\"status\":\"RegisterTokenNotValid\"}"));
                 }
                 else if (e.RawData[0] == 2)
                 {
