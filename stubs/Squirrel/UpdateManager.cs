@@ -1,7 +1,8 @@
 // Stand-in for Squirrel.Windows' UpdateManager (no version of Squirrel is served here).
 // Only what FenneTia calls: reads a RELEASES file from a folder or an http(s) address,
 // downloads and unpacks newer releases into the program's folder under the user's local
-// application data, restarts into the newest one and writes a launcher on the desktop.
+// application data, runs the new version's --squirrel-updated hook, restarts into the newest
+// one and writes a launcher on the desktop.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -96,6 +97,12 @@ namespace Squirrel
                     Directory.CreateDirectory(Path.GetDirectoryName(target));
                     entry.ExtractToFile(target, true);
                 }
+            }
+
+            var newExe = Path.Combine(appDirectory, Path.GetFileName(Assembly.GetEntryAssembly().Location));
+            using (var hook = Process.Start(new ProcessStartInfo(newExe, "--squirrel-updated " + newest.Version) { UseShellExecute = false, WorkingDirectory = appDirectory }))
+            {
+                hook.WaitForExit();
             }
 
             return newest;
