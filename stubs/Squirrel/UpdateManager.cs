@@ -31,6 +31,8 @@ namespace Squirrel
 
         private static string AppName => Assembly.GetEntryAssembly().GetName().Name;
 
+        private static string ExeName => Path.GetFileName(Assembly.GetEntryAssembly().Location);
+
         private static string RootAppDirectory => Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), AppName);
 
@@ -99,8 +101,7 @@ namespace Squirrel
                 }
             }
 
-            var newExe = Path.Combine(appDirectory, Path.GetFileName(Assembly.GetEntryAssembly().Location));
-            using (var hook = Process.Start(new ProcessStartInfo(newExe, "--squirrel-updated " + newest.Version) { UseShellExecute = false, WorkingDirectory = appDirectory }))
+            using (var hook = Start(Path.Combine(appDirectory, ExeName), "--squirrel-updated " + newest.Version))
             {
                 hook.WaitForExit();
             }
@@ -110,7 +111,7 @@ namespace Squirrel
 
         public static void RestartAppWhenExited(string exeToStart = null, string arguments = null)
         {
-            var exeName = exeToStart ?? Path.GetFileName(Assembly.GetEntryAssembly().Location);
+            var exeName = exeToStart ?? ExeName;
             var newest = Directory.Exists(RootAppDirectory)
                 ? Directory.GetDirectories(RootAppDirectory, "app-*")
                     .Select(dir => new { dir, version = Version.TryParse(Path.GetFileName(dir).Substring(4), out var v) ? v : null })
@@ -120,9 +121,11 @@ namespace Squirrel
                 : null;
             var exe = newest != null ? Path.Combine(newest.dir, exeName) : Assembly.GetEntryAssembly().Location;
 
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
-                Process.Start(new ProcessStartInfo(exe, arguments ?? "") { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(exe) });
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Start(exe, arguments ?? "");
         }
+
+        private static Process Start(string exe, string arguments) =>
+            Process.Start(new ProcessStartInfo(exe, arguments) { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(exe) });
 
         public void CreateShortcutForThisExe()
         {
