@@ -73,7 +73,7 @@ namespace FenneTia
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);
-            if (updateCheckTimer != null)
+            if (updateCheckTimer != null && !e.Cancel)
             {
                 updateCheckTimer.Stop();
                 updateCheckTimer.Dispose();
@@ -91,15 +91,22 @@ namespace FenneTia
             }
 
             int selectedTypeIndex = SignTypeSelectBox.SelectedIndex;
-            await Task.Run(() =>
+            byte[] dataToSign = Encoding.UTF8.GetBytes(DataToSignInput.Text);
+            try
             {
-                CertBundle certBundle = _store.StoreCollection[selectedCertIndex];
-                byte[] dataToSign = Encoding.UTF8.GetBytes(DataToSignInput.Text);
-                bool detachedSign = selectedTypeIndex != 0;
-                byte[] signature = _signService.Sign(certBundle, dataToSign, detachedSign);
-                string result = Convert.ToBase64String(signature);
-                UpdateSignResult(result);
-            });       
+                await Task.Run(() =>
+                {
+                    CertBundle certBundle = _store.StoreCollection[selectedCertIndex];
+                    bool detachedSign = selectedTypeIndex != 0;
+                    byte[] signature = _signService.Sign(certBundle, dataToSign, detachedSign);
+                    string result = Convert.ToBase64String(signature);
+                    UpdateSignResult(result);
+                });
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Ошибка при подписании: " + ex.Message);
+            }
         }
         private void UpdateSignResult(string text)
         {

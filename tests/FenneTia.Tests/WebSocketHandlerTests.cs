@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using FenneTia.Agent.Config;
 using FenneTia.Agent.Infrastructure;
 using FenneTia.Agent.Sign;
+using FenneTia.Agent.Transport.DTO.WS;
 using FenneTia.Properties;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -33,6 +34,14 @@ namespace FenneTia.Tests
             await StartAgent(AgentProxyPeer.AgentKey);
 
             Assert.Equal(WebSocketStatus.Authenticated, NextStateAfterConnected());
+        }
+
+        [Fact]
+        public void RegistrationAsTextHidesTheAgentKey()
+        {
+            var register = RegisterDto.GetBuilder().SetAgentKey(AgentProxyPeer.AgentKey).Build();
+
+            Assert.DoesNotContain(AgentProxyPeer.AgentKey, register.ToString());
         }
 
         [Fact]

@@ -47,7 +47,7 @@ public class RegisterDto
         return $"RegisterDto{{" +
                $"innerClientId={InnerClientId}, " +
                $"agentUuid={AgentUuid}, " +
-               $"agentKey={AgentKey}, " +
+               $"agentKey=***, " +
                $"systemId={SystemId}, " +
                $"timeStamp={TimeStamp}, " +
                $"version={Version}" +
