@@ -92,11 +92,11 @@ namespace FenneTia
 
             int selectedTypeIndex = SignTypeSelectBox.SelectedIndex;
             byte[] dataToSign = Encoding.UTF8.GetBytes(DataToSignInput.Text);
+            CertBundle certBundle = (CertBundle)CertBox.Items[selectedCertIndex];
             try
             {
                 await Task.Run(() =>
                 {
-                    CertBundle certBundle = _store.StoreCollection[selectedCertIndex];
                     bool detachedSign = selectedTypeIndex != 0;
                     byte[] signature = _signService.Sign(certBundle, dataToSign, detachedSign);
                     string result = Convert.ToBase64String(signature);
@@ -161,7 +161,7 @@ namespace FenneTia
                 MessageBox.Show("Select certificate");
                 return;
             }
-            CertBundle selectedCert = _store.StoreCollection[selectedCertIndex];
+            CertBundle selectedCert = (CertBundle)CertBox.Items[selectedCertIndex];
             MessageBox.Show(
                 "Серийный номер: " + selectedCert.Certificate.GetSerialNumberString() + "\n"+
                 "Название: " + selectedCert.Certificate.GetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, false) + "\n" +
