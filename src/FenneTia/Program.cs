@@ -26,7 +26,7 @@ static class Program
                 ConfigureSentry();
             }
 
-            if (UpdateManagerHelper.HandleSquirellUpdates(args))
+            if (UpdateManagerHelper.HandleSquirrelUpdates(args))
             {
                 return;
             }

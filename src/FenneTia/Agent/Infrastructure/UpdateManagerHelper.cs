@@ -43,9 +43,9 @@ namespace FenneTia.Agent.Infrastructure
         }
 
         /*
-         * Squirell events handling
+         * Squirrel events handling
          */
-        public static bool HandleSquirellUpdates(string[] args)
+        public static bool HandleSquirrelUpdates(string[] args)
         {
             try
             {
