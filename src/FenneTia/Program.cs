@@ -38,16 +38,16 @@ static class Program
                 return;
             }
 
-            var start = false;
+            var minimized = false;
             if (args.Contains("--minimized"))
             {
-                start = true;
+                minimized = true;
             }
             
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainForm(start));
+            Application.Run(new MainForm(minimized));
         }
         catch (Exception ex)
         {
