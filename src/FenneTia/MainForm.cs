@@ -146,8 +146,8 @@ namespace FenneTia
         private void ReloadCerts()
         {
             CertBox.Items.Clear();
-            var stores = _store.ReloadStore();
-            foreach (var cert in stores)
+            var certs = _store.ReloadStore();
+            foreach (var cert in certs)
             {
                 CertBox.Items.Add(cert);
             }
@@ -253,8 +253,8 @@ namespace FenneTia
         private void CommandHandled(object sender, ResultDto result)
         {
             if (result == null) return;
-            var pr = result.Error == null ? "OK" : "ERROR";
-            var resultText = $"{DateTime.Now} - {result.CommandUuid} - {pr}";
+            var status = result.Error == null ? "OK" : "ERROR";
+            var resultText = $"{DateTime.Now} - {result.CommandUuid} - {status}";
             if (CommandsListBox.InvokeRequired)
             {
                 CommandsListBox.Invoke(new Action(() => CommandsListBox.Items.Insert(0, resultText)));
