@@ -12,8 +12,7 @@ namespace FenneTia.Agent.Sign
             var cmsSigner = new CmsSigner(certBundle.Certificate);
             signedCms.ComputeSignature(cmsSigner, silent: true);
 
-            var signed = signedCms.Encode();
-            return signed;
+            return signedCms.Encode();
         }
     }
 }
